@@ -3134,6 +3134,25 @@ public class SCR_PlayerControl : MonoBehaviour
 
     void KeyboardControls()
     {
+        if (isDummy == false)
+        {
+            if (Input.GetKeyDown(KeyCode.A))
+            {
+                gpIn();
+            }
+            if (Input.GetKeyUp(KeyCode.A))
+            {
+                UnTouchL();
+            }
+            if (Input.GetKeyDown(KeyCode.D))
+            {
+                gpOut();
+            }
+            if (Input.GetKeyUp(KeyCode.D))
+            {
+                UnTouchR();
+            }
+        }
     }
 
 

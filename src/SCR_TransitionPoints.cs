@@ -28,6 +28,7 @@ public class SCR_TransitionPoints : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        DFPUpdates();
         MMTransitionEffect();
         DMTransitionEffect();
     }
