@@ -297,6 +297,9 @@ public class JobTests : Game
         Assert.Equal(Color.white, scene.stats.scores[0].color);
         Assert.Equal("20", Text("HS_Score18"));
         Assert.Equal("Machine Gun", scene.stats.slots1[0].sprite.name);
+        Assert.Equal(0f, scene.stats.slots2[0].color.a);
+        Assert.Equal("Mystery", scene.stats.slots3[0].sprite.name);
+        Assert.Equal(1f, scene.stats.slots3[0].color.a);
     }
 
     [Fact]
@@ -305,18 +308,18 @@ public class JobTests : Game
         InputField field = scene.stats.inputfield;
         Assert.Equal("999", field.text);
         field.text = "";
-        foreach (char c in "bob7")
+        foreach (char c in "bob-7Z")
         {
             field.text += field.onValidateInput(field.text, field.text.Length, c);
         }
         Host.Frame();
 
-        Assert.Equal("BOB7", PlayerPrefs.GetString("Username"));
+        Assert.Equal("BOB-7Z", PlayerPrefs.GetString("Username"));
         Play();
         Player.PlayerDeathCall();
         lock (server.best)
         {
-            Assert.Equal("BOB7", server.best[Player.GameId].username);
+            Assert.Equal("BOB-7Z", server.best[Player.GameId].username);
         }
     }
 }
