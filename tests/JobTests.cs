@@ -40,8 +40,13 @@ public class JobTests : Game
     public void PlayFillsThePowerupPoolFliesOutAndBackAndStartsTheSpawners()
     {
         Drag(scene.icons[4], scene.holders[1].position);
+        SCR_TransitionPoints transitions = Player.GetComponent<SCR_TransitionPoints>();
+        Vector3 from = Player.transform.position;
+        Transform nearest = transitions.dfpTransforms.OrderBy(t => Vector2.Distance(from, t.position)).First();
 
         Play();
+
+        Assert.Same(nearest, transitions.setTarget);
 
         Assert.Equal(20, SCR_Op_Collectables.current.pooledObjectsPu.Count);
         Assert.All(SCR_Op_Collectables.current.pooledObjectsPu, pu => Assert.Equal("puMagnet", pu.tag));
@@ -57,6 +62,7 @@ public class JobTests : Game
     [Fact]
     public void KeysSteerBetweenTheRingsAndGrindingTooLongKills()
     {
+        Quiet();
         Play();
         Input.SetKey(KeyCode.D, true);
         Host.Run(0.4f);
