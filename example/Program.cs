@@ -156,7 +156,7 @@ public static class Program
                 Console.WriteLine("audio  " + go.name + ": " + audio.clip.name + " volume " + audio.volume.ToString("F2", CultureInfo.InvariantCulture) + (AudioListener.volume == 0 ? " (muted)" : ""));
             }
         }
-        if (prefix == "")
+        if (prefix == "" || prefix == "event")
         {
             foreach (var e in Analytics.events)
             {

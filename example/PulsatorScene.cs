@@ -276,7 +276,7 @@ public class PulsatorScene
         p.goShield = Sprite("Shield", playerGo.transform);
         p.goShieldDstry = Sprite("Shield_Break", prefabs);
         p.speedBstTimer = 0.5f;
-        p.go_Speedboost = Sprite("SpeedBoost", playerGo.transform);
+        p.go_Speedboost = Hidden(Sprite("SpeedBoost", playerGo.transform));
         p.mgLaunchPos = Make("MG_LaunchPos", playerGo.transform).transform;
         p.mgPrefab = bullet;
         p.mgFireRate = 0.15f;
