@@ -56,6 +56,8 @@ public class SCR_Overlord : MonoBehaviour
     {
         isMainMenu = false;
         isDeathMenu = false;
+        isStatsMenu = false;
+        isSettingsMenu = false;
         isingame = true;
         mainMenu.SetActive(false);
         deathMenu.SetActive(false);
