@@ -186,10 +186,9 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public void StartCoroutine(IEnumerator routine)
         {
             Host.StartRoutine(this, routine);
-            return new Coroutine();
         }
 
         public void Invoke(string methodName, float time)
@@ -201,10 +200,6 @@ namespace UnityEngine
         {
             Host.invokes.Add(new Host.Invocation { target = this, method = methodName, due = Time.time + time, repeat = repeatRate });
         }
-    }
-
-    public sealed class Coroutine
-    {
     }
 
     public class Transform : Component
