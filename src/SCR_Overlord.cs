@@ -75,7 +75,7 @@ public class SCR_Overlord : MonoBehaviour
         SpawnersActive(false);
 
         scrPlayer.enabled = false;
-        playerTransitions.DMDeathInitiated();
+        playerTransitions.Invoke("DMDeathInitiated", 0);
 
         playerAnalytics.Dispatch(score, PowerupName(0), PowerupName(1), PowerupName(2));
     }

@@ -74,11 +74,17 @@ public class JobTests : Game
         Assert.True(Player.width < Player.maxOut - 0.3f);
         Assert.Equal(0.5f, Player.ringMangement[0].GetComponent<SpriteRenderer>().color.a);
         Assert.Equal(2f, Player.trDummy.GetComponent<SCR_PlayerControl>().width);
+        Input.SetKey(KeyCode.A, false);
+        Input.SetKey(KeyCode.D, true);
 
         Host.Run(Player.onRingMax + 0.6f);
 
         Assert.True(scene.overlord.isDeathMenu);
         Assert.True(GameObject.Find("DeathMenu").activeSelf);
+        Host.Run(1f);
+        Play();
+        Host.Frame();
+        Assert.Equal(1.2f, Vector2.Distance(Player.transform.position, Vector3.zero), 2);
     }
 
     [Fact]
