@@ -114,6 +114,10 @@ public static class Program
     static void Type(string objectName, string text)
     {
         InputField field = Object(objectName).GetComponent<InputField>();
+        if (field == null)
+        {
+            throw new ArgumentException("no input field on " + objectName);
+        }
         field.text = "";
         foreach (char c in text)
         {

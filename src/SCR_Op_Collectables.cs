@@ -164,7 +164,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
     public GameObject GetPooledObjectObs()
     {
-        for (int i = UnityEngine.Random.Range(0, pooledObjectsObs.Count); i < pooledObjectsObs.Count; i++)
+        for (int n = 0, i = UnityEngine.Random.Range(0, pooledObjectsObs.Count); n < pooledObjectsObs.Count; n++, i = (i + 1) % pooledObjectsObs.Count)
         {
             if (!pooledObjectsObs[i].activeInHierarchy)
             {
@@ -186,7 +186,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
     public GameObject GetPooledObjectCol()
     {
-        for (int i = UnityEngine.Random.Range(0, pooledObjectsCol.Count); i < pooledObjectsCol.Count; i++)
+        for (int n = 0, i = UnityEngine.Random.Range(0, pooledObjectsCol.Count); n < pooledObjectsCol.Count; n++, i = (i + 1) % pooledObjectsCol.Count)
         {
             if (!pooledObjectsCol[i].activeInHierarchy)
             {
@@ -210,7 +210,7 @@ public class SCR_Op_Collectables : MonoBehaviour
     {
         if (activePus > 0)
         {
-            for (int i = UnityEngine.Random.Range(0, pooledObjectsPu.Count); i < pooledObjectsPu.Count; i++)
+            for (int n = 0, i = UnityEngine.Random.Range(0, pooledObjectsPu.Count); n < pooledObjectsPu.Count; n++, i = (i + 1) % pooledObjectsPu.Count)
             {
                 if (!pooledObjectsPu[i].activeInHierarchy)
                 {
@@ -286,6 +286,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                     pooledObjectsPu.Add(obj);
                 }
+                return pooledObjectsPu[pooledObjectsPu.Count - 1];
             }
         }
 

@@ -205,7 +205,7 @@ public class SCR_PlayerControl : MonoBehaviour
             _gameId = Random.Range(1, 99999999).ToString();
             for (int i = 0; i < 6; ++i)
             {
-                _gameId += "ABCDEFGHIJKLMNOPQRSTUVWXYZ"[Random.Range(0, "ABCDEFGHIJKLMNOPQRSTUVWXYZ".Length - 1)];
+                _gameId += "ABCDEFGHIJKLMNOPQRSTUVWXYZ"[Random.Range(0, "ABCDEFGHIJKLMNOPQRSTUVWXYZ".Length)];
             }
             PlayerPrefs.SetString("GameID", _gameId);
         }
@@ -228,6 +228,10 @@ public class SCR_PlayerControl : MonoBehaviour
             if (PlayerPrefs.GetInt("GameReset16") == 0)
             {
                 PlayerPrefs.DeleteAll();
+                PlayerPrefs.SetString("GameID", _gameId);
+                PlayerPrefs.SetInt("Gyro", 1);
+                PlayerPrefs.SetInt("FirstTimePlayingGyro", 1);
+                PlayerPrefs.SetInt("FirstTimeLoadingUsername", 1);
                 PlayerPrefs.SetInt("Holder0", 10);
                 PlayerPrefs.SetInt("Holder1", 10);
                 PlayerPrefs.SetInt("Holder2", 10);
@@ -3067,13 +3071,13 @@ public class SCR_PlayerControl : MonoBehaviour
         {
             yield return www.Send();
 
-            if (www.isError)
+            if (www.isError || www.responseCode >= 400)
             {
                 Debug.Log(www.error);
             }
             else
             {
-                Debug.Log(www.uploadHandler.data.ToString());
+                Debug.Log(www.downloadHandler.text);
             }
         }
     }

@@ -318,7 +318,7 @@ public class SCR_PumIcons : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("PowerupsOwned") == 1)
             {
-                iconPrice += iconPrice + (countSpeed * Time.deltaTime);
+                iconPrice += (countSpeed * Time.deltaTime);
                 if (iconPrice >= 2500)
                 {
                     iconPrice = 2500;
@@ -326,7 +326,7 @@ public class SCR_PumIcons : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("PowerupsOwned") == 2)
             {
-                iconPrice += iconPrice + (countSpeed * Time.deltaTime);
+                iconPrice += (countSpeed * Time.deltaTime);
                 if (iconPrice >= 5000)
                 {
                     iconPrice = 5000;
@@ -334,7 +334,7 @@ public class SCR_PumIcons : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("PowerupsOwned") == 3)
             {
-                iconPrice += iconPrice + (countSpeed * Time.deltaTime);
+                iconPrice += (countSpeed * Time.deltaTime);
                 if (iconPrice >= 7500)
                 {
                     iconPrice = 7500;
@@ -342,7 +342,7 @@ public class SCR_PumIcons : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("PowerupsOwned") == 4)
             {
-                iconPrice += iconPrice + (countSpeed * Time.deltaTime);
+                iconPrice += (countSpeed * Time.deltaTime);
                 if (iconPrice >= 10000)
                 {
                     iconPrice = 10000;
@@ -350,7 +350,7 @@ public class SCR_PumIcons : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("PowerupsOwned") == 5)
             {
-                iconPrice += iconPrice + (countSpeed * Time.deltaTime);
+                iconPrice += (countSpeed * Time.deltaTime);
                 if (iconPrice >= 12500)
                 {
                     iconPrice = 12500;
@@ -358,7 +358,7 @@ public class SCR_PumIcons : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("PowerupsOwned") == 6)
             {
-                iconPrice += iconPrice + (countSpeed * Time.deltaTime);
+                iconPrice += (countSpeed * Time.deltaTime);
                 if (iconPrice >= 15000)
                 {
                     iconPrice = 15000;
@@ -366,7 +366,7 @@ public class SCR_PumIcons : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("PowerupsOwned") == 7)
             {
-                iconPrice += iconPrice + (countSpeed * Time.deltaTime);
+                iconPrice += (countSpeed * Time.deltaTime);
                 if (iconPrice >= 17500)
                 {
                     iconPrice = 17500;

@@ -670,6 +670,7 @@ public class SCR_SpawnControl : MonoBehaviour {
 							spawnG05.activeSpawns [i3] = null;
 						}
 					}
+				}
 
 				if(curRand == 1){
 					for (int i5 = 0; i5 < spawnG01.activeSpawns.Length; i5++) {
@@ -1079,7 +1080,6 @@ public class SCR_SpawnControl : MonoBehaviour {
 					}
 					activeAmount++;
 				}
-				}
 			}
 		}
 		activeAmount = 0;
@@ -1139,11 +1139,12 @@ public class SCR_SpawnControl : MonoBehaviour {
 		
 		curAddRings += addRings;
 
-		for (int i = 0; i < curAddRings; i++) {
+		while (curAddRings > 0) {
 			for (int i2 = 0; i2 < 4; i2++) {
 				if (spawnG01.activeSpawns [i2] != null && spawnG01.activeSpawns [i2].gameObject.GetComponent<SCR_ObjectController> ().isObstacle) {
 
-					GameObject hHearts = Instantiate (goHearts, spawnG01.spawnHolders [i2]);
+					Transform holder = spawnG01.activeSpawns [i2].parent;
+					GameObject hHearts = Instantiate (goHearts, spawnG01.activeSpawns [i2]);
 					hHearts.transform.parent = null;
 					hHearts.transform.localScale = new Vector3 (1,1,1);
 
@@ -1155,8 +1156,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 					activeObj = null;
 					activeObj = SCR_Op_Collectables.current.GetPooledObjectCol ();
 					spawnG01.activeSpawns [i2] = activeObj.transform;
-					activeObj.transform.position = spawnG01.spawnPositions [i2].position;
-					activeObj.transform.parent = spawnG01.spawnHolders [i2];
+					activeObj.transform.position = hHearts.transform.position;
+					activeObj.transform.parent = holder;
 					activeObj.SetActive(true);
 
 					if (activeObj.GetComponent<SCR_ObjectController> ().isColRing && puMagActive) {
@@ -1166,7 +1167,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 				}
 				if (i2 != 4 && spawnG02.activeSpawns [i2] != null && spawnG02.activeSpawns [i2].gameObject.GetComponent<SCR_ObjectController> ().isObstacle) {
 					
-					GameObject hHearts = Instantiate (goHearts, spawnG02.spawnHolders [i2]);
+					Transform holder = spawnG02.activeSpawns [i2].parent;
+					GameObject hHearts = Instantiate (goHearts, spawnG02.activeSpawns [i2]);
 					hHearts.transform.parent = null;
 					hHearts.transform.localScale = new Vector3 (1,1,1);
 				
@@ -1178,8 +1180,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 					activeObj = null;
 					activeObj = SCR_Op_Collectables.current.GetPooledObjectCol ();
 					spawnG02.activeSpawns [i2] = activeObj.transform;
-					activeObj.transform.position = spawnG02.spawnPositions [i2].position;
-					activeObj.transform.parent = spawnG02.spawnHolders [i2];
+					activeObj.transform.position = hHearts.transform.position;
+					activeObj.transform.parent = holder;
 					activeObj.SetActive(true);
 
 					if (activeObj.GetComponent<SCR_ObjectController> ().isColRing && puMagActive) {
@@ -1189,7 +1191,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 				}
 				if (i2 != 4 && spawnG03.activeSpawns [i2] != null && spawnG03.activeSpawns [i2].gameObject.GetComponent<SCR_ObjectController> ().isObstacle) {
 					
-					GameObject hHearts = Instantiate (goHearts, spawnG03.spawnHolders [i2]);
+					Transform holder = spawnG03.activeSpawns [i2].parent;
+					GameObject hHearts = Instantiate (goHearts, spawnG03.activeSpawns [i2]);
 					hHearts.transform.parent = null;
 					hHearts.transform.localScale = new Vector3 (1,1,1);
 					
@@ -1201,8 +1204,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 					activeObj = null;
 					activeObj = SCR_Op_Collectables.current.GetPooledObjectCol ();
 					spawnG03.activeSpawns [i2] = activeObj.transform;
-					activeObj.transform.position = spawnG03.spawnPositions [i2].position;
-					activeObj.transform.parent = spawnG03.spawnHolders [i2];
+					activeObj.transform.position = hHearts.transform.position;
+					activeObj.transform.parent = holder;
 					activeObj.SetActive(true);
 
 					if (activeObj.GetComponent<SCR_ObjectController> ().isColRing && puMagActive) {
@@ -1212,7 +1215,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 				}
 				if (i2 != 4 && spawnG04.activeSpawns [i2] != null && spawnG04.activeSpawns [i2].gameObject.GetComponent<SCR_ObjectController> ().isObstacle) {
 					
-					GameObject hHearts = Instantiate (goHearts, spawnG04.spawnHolders [i2]);
+					Transform holder = spawnG04.activeSpawns [i2].parent;
+					GameObject hHearts = Instantiate (goHearts, spawnG04.activeSpawns [i2]);
 					hHearts.transform.parent = null;
 					hHearts.transform.localScale = new Vector3 (1,1,1);
 					
@@ -1224,8 +1228,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 					activeObj = null;
 					activeObj = SCR_Op_Collectables.current.GetPooledObjectCol ();
 					spawnG04.activeSpawns [i2] = activeObj.transform;
-					activeObj.transform.position = spawnG04.spawnPositions [i2].position;
-					activeObj.transform.parent = spawnG04.spawnHolders [i2];
+					activeObj.transform.position = hHearts.transform.position;
+					activeObj.transform.parent = holder;
 					activeObj.SetActive(true);
 
 					if (activeObj.GetComponent<SCR_ObjectController> ().isColRing && puMagActive) {
@@ -1235,7 +1239,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 				}
 				if (i2 != 4 && spawnG05.activeSpawns [i2] != null && spawnG05.activeSpawns [i2].gameObject.GetComponent<SCR_ObjectController> ().isObstacle) {
 
-					GameObject hHearts = Instantiate (goHearts, spawnG05.spawnHolders [i2]);
+					Transform holder = spawnG05.activeSpawns [i2].parent;
+					GameObject hHearts = Instantiate (goHearts, spawnG05.activeSpawns [i2]);
 					hHearts.transform.parent = null;
 					hHearts.transform.localScale = new Vector3 (1,1,1);
 					
@@ -1247,8 +1252,8 @@ public class SCR_SpawnControl : MonoBehaviour {
 					activeObj = null;
 					activeObj = SCR_Op_Collectables.current.GetPooledObjectCol ();
 					spawnG05.activeSpawns [i2] = activeObj.transform;
-					activeObj.transform.position = spawnG05.spawnPositions [i2].position;
-					activeObj.transform.parent = spawnG05.spawnHolders [i2];
+					activeObj.transform.position = hHearts.transform.position;
+					activeObj.transform.parent = holder;
 					activeObj.SetActive(true);
 
 					if (activeObj.GetComponent<SCR_ObjectController> ().isColRing && puMagActive) {

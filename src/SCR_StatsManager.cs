@@ -108,11 +108,11 @@ public class SCR_StatsManager : MonoBehaviour
         highscore = PlayerPrefs.GetFloat("Highscore");
         totalScore = PlayerPrefs.GetFloat("TotalScore");
         matchesPlayed = PlayerPrefs.GetFloat("MatchesPlayed");
-        avgScore = PlayerPrefs.GetFloat("TotalScore") / PlayerPrefs.GetFloat("MatchesPlayed");
+        avgScore = PlayerPrefs.GetFloat("TotalScore") / Mathf.Max(1, PlayerPrefs.GetFloat("MatchesPlayed"));
         totalLaps = PlayerPrefs.GetFloat("TotalLaps");
-        avgLaps = PlayerPrefs.GetFloat("TotalLaps") / PlayerPrefs.GetFloat("MatchesPlayed");
+        avgLaps = PlayerPrefs.GetFloat("TotalLaps") / Mathf.Max(1, PlayerPrefs.GetFloat("MatchesPlayed"));
         totalCollected = PlayerPrefs.GetFloat("TotalCollected");
-        avgCollected = PlayerPrefs.GetFloat("TotalCollected") / PlayerPrefs.GetFloat("MatchesPlayed");
+        avgCollected = PlayerPrefs.GetFloat("TotalCollected") / Mathf.Max(1, PlayerPrefs.GetFloat("MatchesPlayed"));
         mostLaps = PlayerPrefs.GetFloat("MostLaps");
         mostCollected = PlayerPrefs.GetFloat("MostCollected");
         //sort out highest powerup collection
@@ -546,7 +546,7 @@ public class SCR_StatsManager : MonoBehaviour
         www.downloadHandler = new DownloadHandlerBuffer();
         yield return www.Send();
 
-        if (www.isError)
+        if (www.isError || www.responseCode >= 400)
         {
             Debug.Log(www.error);
         }
@@ -562,6 +562,10 @@ public class SCR_StatsManager : MonoBehaviour
                 if (sub < 18)
                 {
                     string[] singleRowElements = slot.Split('%');
+                    if (singleRowElements.Length < 7)
+                    {
+                        continue;
+                    }
                     string id = singleRowElements[0];
                     string score = singleRowElements[1];
                     string collected = singleRowElements[2];
@@ -722,7 +726,7 @@ public class SCR_StatsManager : MonoBehaviour
             usernames[18].text = usernames[18].text.ToUpper();
 
         }
-
+        www.Dispose();
     }
 
     #region UserName Customization

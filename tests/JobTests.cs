@@ -50,6 +50,10 @@ public class JobTests : Game
 
         Assert.Equal(20, SCR_Op_Collectables.current.pooledObjectsPu.Count);
         Assert.All(SCR_Op_Collectables.current.pooledObjectsPu, pu => Assert.Equal("puMagnet", pu.tag));
+        SCR_Op_Collectables.current.pooledObjectsPu.ForEach(pu => pu.SetActive(true));
+        Assert.Equal("puMagnet", SCR_Op_Collectables.current.GetPooledObjectPu().tag);
+        Assert.Equal(21, SCR_Op_Collectables.current.pooledObjectsPu.Count);
+        SCR_Op_Collectables.current.pooledObjectsPu.ForEach(pu => pu.SetActive(false));
         Assert.Equal(1f, PlayerPrefs.GetFloat("MatchesPlayed"));
         Assert.All(scene.spawners, s => Assert.True(s.gameObject.activeInHierarchy));
         Assert.False(GameObject.Find("Overlord").GetComponent<SCR_Overlord>().isMainMenu);
@@ -95,6 +99,8 @@ public class JobTests : Game
             spawner.ringsOnlyEnd = 60;
         }
         Play();
+        Host.Frame();
+        scene.spawners[0].spawnAmount = 3;
         for (int i = 0; i < 400 && Player.laps == 0; i++)
         {
             Host.Frame();
@@ -110,8 +116,11 @@ public class JobTests : Game
         Assert.Equal(1f, GameObject.Find("LapTracker").GetComponent<SpriteRenderer>().color.r);
         Assert.Null(GameObject.Find("UI_Lap_Plus1"));
         Assert.Equal("1", Text("UI_Laps"));
-        Assert.Contains(scene.spawners, s => s.spawnG01.activeSpawns.Concat(s.spawnG02.activeSpawns).Concat(s.spawnG03.activeSpawns)
-            .Concat(s.spawnG04.activeSpawns).Concat(s.spawnG05.activeSpawns).Any(t => t != null && t.gameObject.activeInHierarchy && t.gameObject.tag == "Collectable"));
+        Transform[] spawned = scene.spawners[0].spawnG01.activeSpawns.Concat(scene.spawners[0].spawnG02.activeSpawns).Concat(scene.spawners[0].spawnG03.activeSpawns)
+            .Concat(scene.spawners[0].spawnG04.activeSpawns).Concat(scene.spawners[0].spawnG05.activeSpawns).Where(t => t != null).ToArray();
+        Assert.Equal(3, spawned.Length);
+        Assert.All(spawned, t => Assert.Equal("Collectable", t.gameObject.tag));
+        Assert.Contains(spawned, t => t.gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -220,6 +229,11 @@ public class JobTests : Game
     [Fact]
     public void StatsPageShowsTotalsAveragesHighsAndRanksPowerupsByUse()
     {
+        scene.stats.StatsPage();
+        scene.stats.AvgButton();
+        Assert.Equal("Score: 0.00", Text("Stats_AvgScore"));
+        scene.stats.MainMenu();
+
         PlayerPrefs.SetFloat("Highscore", 40);
         PlayerPrefs.SetFloat("TotalScore", 90);
         PlayerPrefs.SetFloat("MatchesPlayed", 4);
@@ -288,11 +302,18 @@ public class JobTests : Game
         lock (server.best)
         {
             server.best.Clear();
-            server.best["other"] = new ScoreServer.Entry { gameID = "other", score = 50, slot0 = "3", slot1 = "10", slot2 = "7", username = "ann" };
         }
         scene.stats.HighscoresCallOut();
         Assert.NotNull(GameObject.Find("Tutorial6"));
         Assert.Null(GameObject.Find("Highscores"));
+        scene.stats.HighscoresCallOut();
+        Host.Run(0.1f);
+        Assert.Equal("0", Text("HS_Score18"));
+        scene.stats.OnlineHome();
+        lock (server.best)
+        {
+            server.best["other"] = new ScoreServer.Entry { gameID = "other", score = 50, slot0 = "3", slot1 = "10", slot2 = "7", username = "ann" };
+        }
         Play();
         Player.collected = 4;
         Player.laps = 5;
@@ -333,5 +354,14 @@ public class JobTests : Game
         {
             Assert.Equal("BOB-7Z", server.best[Player.GameId].username);
         }
+
+        Host.Clear();
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter shown = new System.IO.StringWriter();
+        System.Console.SetIn(new System.IO.StringReader("type Overlord bob\n"));
+        System.Console.SetOut(shown);
+        Program.Main();
+        System.Console.SetOut(console);
+        Assert.Contains("bad or missing argument: type Overlord bob", shown.ToString());
     }
 }

@@ -42,7 +42,7 @@ public class MenuTests : Game
     {
         PlayerPrefs.SetInt("PowerupsOwned", 3);
         Player.accScore = 8000;
-        Host.Run(0.5f);
+        Host.Run(1.6f);
 
         Assert.Equal(7500f, scene.icons[5].iconPrice);
         Assert.Equal("7500", GameObject.Find("UI_PUM_Cost").GetComponent<Text>().text);

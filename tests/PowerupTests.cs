@@ -117,10 +117,18 @@ public class PowerupTests : Game
         obstacle.transform.parent = spawner.spawnG04.spawnHolders[1];
         obstacle.SetActive(true);
         spawner.spawnG04.activeSpawns[1] = obstacle.transform;
+        GameObject second = SCR_Op_Collectables.current.GetPooledObjectObs();
+        second.transform.position = spawner.spawnG02.spawnPositions[3].position;
+        second.transform.parent = spawner.spawnG02.spawnHolders[3];
+        second.SetActive(true);
+        spawner.spawnG02.activeSpawns[0] = second.transform;
 
         Host.Run(0.3f);
 
         Assert.False(obstacle.activeSelf);
+        Assert.False(second.activeSelf);
+        Assert.Equal(spawner.spawnG02.spawnPositions[3].position, spawner.spawnG02.activeSpawns[0].position);
+        Assert.Same(spawner.spawnG02.spawnHolders[3], spawner.spawnG02.activeSpawns[0].parent);
         Assert.Equal("Collectable", spawner.spawnG04.activeSpawns[1].gameObject.tag);
         Assert.True(spawner.spawnG04.activeSpawns[1].gameObject.activeSelf);
         Assert.Contains(Host.objects, o => o.name == "Hearts_Effect(Clone)");

@@ -48,6 +48,7 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; set; }
         public bool isError { get; private set; }
         public string error { get; private set; }
+        public long responseCode { get; private set; }
 
         public static UnityWebRequest Post(string uri, WWWForm form)
         {
@@ -63,6 +64,8 @@ namespace UnityEngine.Networking
                 content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
                 HttpResponseMessage response = client.PostAsync(url, content).Result;
                 downloadHandler.text = response.Content.ReadAsStringAsync().Result;
+                responseCode = (long)response.StatusCode;
+                error = response.IsSuccessStatusCode ? null : "HTTP " + responseCode + " " + response.ReasonPhrase;
             }
             catch (Exception e)
             {
