@@ -108,11 +108,11 @@ public class SCR_StatsManager : MonoBehaviour
         highscore = PlayerPrefs.GetFloat("Highscore");
         totalScore = PlayerPrefs.GetFloat("TotalScore");
         matchesPlayed = PlayerPrefs.GetFloat("MatchesPlayed");
-        avgScore = PlayerPrefs.GetFloat("TotalScore") / Mathf.Max(1, PlayerPrefs.GetFloat("MatchesPlayed"));
+        avgScore = PlayerPrefs.GetFloat("TotalScore") / Mathf.Max(1, matchesPlayed);
         totalLaps = PlayerPrefs.GetFloat("TotalLaps");
-        avgLaps = PlayerPrefs.GetFloat("TotalLaps") / Mathf.Max(1, PlayerPrefs.GetFloat("MatchesPlayed"));
+        avgLaps = PlayerPrefs.GetFloat("TotalLaps") / Mathf.Max(1, matchesPlayed);
         totalCollected = PlayerPrefs.GetFloat("TotalCollected");
-        avgCollected = PlayerPrefs.GetFloat("TotalCollected") / Mathf.Max(1, PlayerPrefs.GetFloat("MatchesPlayed"));
+        avgCollected = PlayerPrefs.GetFloat("TotalCollected") / Mathf.Max(1, matchesPlayed);
         mostLaps = PlayerPrefs.GetFloat("MostLaps");
         mostCollected = PlayerPrefs.GetFloat("MostCollected");
         //sort out highest powerup collection
