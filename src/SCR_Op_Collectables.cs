@@ -68,7 +68,7 @@ public class SCR_Op_Collectables : MonoBehaviour
             {
                 if (activePuArray[0] == true && activePuArray[1] == true && activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 5)]);
+                    GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 5)]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -77,7 +77,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[0] == true && activePuArray[1] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 4)]);
+                    GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 4)]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -86,14 +86,14 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[0] == true && activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[2]);
+                    GameObject obj = Instantiate(pooledObject[2]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
                     pooledObjectsPu.Add(obj);
                     i++;
 
-                    GameObject obj2 = (GameObject)Instantiate(pooledObject[4]);
+                    GameObject obj2 = Instantiate(pooledObject[4]);
                     obj2.transform.parent = transform;
                     obj2.SetActive(false);
 
@@ -102,7 +102,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[1] == true && activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(puMin + 1, 5)]);
+                    GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(puMin + 1, 5)]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -111,7 +111,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[0] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[2]);
+                    GameObject obj = Instantiate(pooledObject[2]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -119,7 +119,7 @@ public class SCR_Op_Collectables : MonoBehaviour
                 }
                 else if (activePuArray[1] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[3]);
+                    GameObject obj = Instantiate(pooledObject[3]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -127,7 +127,7 @@ public class SCR_Op_Collectables : MonoBehaviour
                 }
                 else if (activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[4]);
+                    GameObject obj = Instantiate(pooledObject[4]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -143,7 +143,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject[1]);
+            GameObject obj = Instantiate(pooledObject[1]);
             obj.transform.parent = transform;
             obj.SetActive(false);
 
@@ -154,7 +154,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject[0]);
+            GameObject obj = Instantiate(pooledObject[0]);
             obj.transform.parent = transform;
             obj.SetActive(false);
 
@@ -174,7 +174,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject[1]);
+            GameObject obj = Instantiate(pooledObject[1]);
             obj.transform.parent = transform;
 
             pooledObjectsObs.Add(obj);
@@ -196,7 +196,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject[0]);
+            GameObject obj = Instantiate(pooledObject[0]);
             obj.transform.parent = transform;
 
             pooledObjectsCol.Add(obj);
@@ -222,7 +222,7 @@ public class SCR_Op_Collectables : MonoBehaviour
             {
                 if (activePuArray[0] == true && activePuArray[1] == true && activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 5)]);
+                    GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 5)]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -231,7 +231,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[0] == true && activePuArray[1] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 4)]);
+                    GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(puMin, 4)]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -240,13 +240,13 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[0] == true && activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[2]);
+                    GameObject obj = Instantiate(pooledObject[2]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
                     pooledObjectsPu.Add(obj);
 
-                    GameObject obj2 = (GameObject)Instantiate(pooledObject[4]);
+                    GameObject obj2 = Instantiate(pooledObject[4]);
                     obj2.transform.parent = transform;
                     obj2.SetActive(false);
 
@@ -255,7 +255,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[1] == true && activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(puMin + 1, 5)]);
+                    GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(puMin + 1, 5)]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -264,7 +264,7 @@ public class SCR_Op_Collectables : MonoBehaviour
 
                 else if (activePuArray[0] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[2]);
+                    GameObject obj = Instantiate(pooledObject[2]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -272,7 +272,7 @@ public class SCR_Op_Collectables : MonoBehaviour
                 }
                 else if (activePuArray[1] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[3]);
+                    GameObject obj = Instantiate(pooledObject[3]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 
@@ -280,7 +280,7 @@ public class SCR_Op_Collectables : MonoBehaviour
                 }
                 else if (activePuArray[2] == true)
                 {
-                    GameObject obj = (GameObject)Instantiate(pooledObject[4]);
+                    GameObject obj = Instantiate(pooledObject[4]);
                     obj.transform.parent = transform;
                     obj.SetActive(false);
 

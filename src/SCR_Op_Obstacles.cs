@@ -22,7 +22,7 @@ public class SCR_Op_Obstacles : MonoBehaviour
 
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(0, pooledObject.Length)]);
+            GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(0, pooledObject.Length)]);
             obj.transform.parent = transform;
             obj.SetActive(false);
 
@@ -43,7 +43,7 @@ public class SCR_Op_Obstacles : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject[UnityEngine.Random.Range(0, pooledObject.Length)]);
+            GameObject obj = Instantiate(pooledObject[UnityEngine.Random.Range(0, pooledObject.Length)]);
             obj.transform.parent = transform;
            
             pooledObjects.Add(obj);

@@ -29,7 +29,7 @@ public class SCR_Op_PuMachineGunBullets : MonoBehaviour
 
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = transform;
             obj.SetActive(false);
 
@@ -49,7 +49,7 @@ public class SCR_Op_PuMachineGunBullets : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = transform;
 
             pooledObjects.Add(obj);
