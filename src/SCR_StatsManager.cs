@@ -566,12 +566,6 @@ public class SCR_StatsManager : MonoBehaviour
                     {
                         continue;
                     }
-                    string id = singleRowElements[0];
-                    string score = singleRowElements[1];
-                    string collected = singleRowElements[2];
-                    string combo = singleRowElements[3];
-                    string power = singleRowElements[4];
-                    string usernme = singleRowElements[5];
                     string mirror = singleRowElements[6];
 
                     Debug.Log(slot);
@@ -584,117 +578,117 @@ public class SCR_StatsManager : MonoBehaviour
 
                     //post power up icon slot 1
                     slots1[sub].color = new Color(1f, 1f, 1f, 1f);
-                    if (singleRowElements[4] == 0.ToString())
+                    if (singleRowElements[4] == "0")
                     {
                         slots1[sub].sprite = icons[0];
                     }
-                    else if (singleRowElements[4] == 1.ToString())
+                    else if (singleRowElements[4] == "1")
                     {
                         slots1[sub].sprite = icons[1];
                     }
-                    else if (singleRowElements[4] == 2.ToString())
+                    else if (singleRowElements[4] == "2")
                     {
                         slots1[sub].sprite = icons[2];
                     }
-                    else if (singleRowElements[4] == 3.ToString())
+                    else if (singleRowElements[4] == "3")
                     {
                         slots1[sub].sprite = icons[3];
                     }
-                    else if (singleRowElements[4] == 4.ToString())
+                    else if (singleRowElements[4] == "4")
                     {
                         slots1[sub].sprite = icons[4];
                     }
-                    else if (singleRowElements[4] == 5.ToString())
+                    else if (singleRowElements[4] == "5")
                     {
                         slots1[sub].sprite = icons[5];
                     }
-                    else if (singleRowElements[4] == 6.ToString())
+                    else if (singleRowElements[4] == "6")
                     {
                         slots1[sub].sprite = icons[6];
                     }
-                    else if (singleRowElements[4] == 7.ToString())
+                    else if (singleRowElements[4] == "7")
                     {
                         slots1[sub].sprite = icons[7];
                     }
-                    else if (singleRowElements[4] == 10.ToString())
+                    else if (singleRowElements[4] == "10")
                     {
                         slots1[sub].color = new Color(0f, 0f, 0f, 0f);
                     }
 
                     //post power up icon slot 2
                     slots2[sub].color = new Color(1f, 1f, 1f, 1f);
-                    if (singleRowElements[3] == 0.ToString())
+                    if (singleRowElements[3] == "0")
                     {
                         slots2[sub].sprite = icons[0];
                     }
-                    else if (singleRowElements[3] == 1.ToString())
+                    else if (singleRowElements[3] == "1")
                     {
                         slots2[sub].sprite = icons[1];
                     }
-                    else if (singleRowElements[3] == 2.ToString())
+                    else if (singleRowElements[3] == "2")
                     {
                         slots2[sub].sprite = icons[2];
                     }
-                    else if (singleRowElements[3] == 3.ToString())
+                    else if (singleRowElements[3] == "3")
                     {
                         slots2[sub].sprite = icons[3];
                     }
-                    else if (singleRowElements[3] == 4.ToString())
+                    else if (singleRowElements[3] == "4")
                     {
                         slots2[sub].sprite = icons[4];
                     }
-                    else if (singleRowElements[3] == 5.ToString())
+                    else if (singleRowElements[3] == "5")
                     {
                         slots2[sub].sprite = icons[5];
                     }
-                    else if (singleRowElements[3] == 6.ToString())
+                    else if (singleRowElements[3] == "6")
                     {
                         slots2[sub].sprite = icons[6];
                     }
-                    else if (singleRowElements[3] == 7.ToString())
+                    else if (singleRowElements[3] == "7")
                     {
                         slots2[sub].sprite = icons[7];
                     }
-                    else if (singleRowElements[3] == 10.ToString())
+                    else if (singleRowElements[3] == "10")
                     {
                         slots2[sub].color = new Color(0f, 0f, 0f, 0f);
                     }
 
                     //post power up icon slot 3
                     slots3[sub].color = new Color(1f, 1f, 1f, 1f);
-                    if (singleRowElements[2] == 0.ToString())
+                    if (singleRowElements[2] == "0")
                     {
                         slots3[sub].sprite = icons[0];
                     }
-                    else if (singleRowElements[2] == 1.ToString())
+                    else if (singleRowElements[2] == "1")
                     {
                         slots3[sub].sprite = icons[1];
                     }
-                    else if (singleRowElements[2] == 2.ToString())
+                    else if (singleRowElements[2] == "2")
                     {
                         slots3[sub].sprite = icons[2];
                     }
-                    else if (singleRowElements[2] == 3.ToString())
+                    else if (singleRowElements[2] == "3")
                     {
                         slots3[sub].sprite = icons[3];
                     }
-                    else if (singleRowElements[2] == 4.ToString())
+                    else if (singleRowElements[2] == "4")
                     {
                         slots3[sub].sprite = icons[4];
                     }
-                    else if (singleRowElements[2] == 5.ToString())
+                    else if (singleRowElements[2] == "5")
                     {
                         slots3[sub].sprite = icons[5];
                     }
-                    else if (singleRowElements[2] == 6.ToString())
+                    else if (singleRowElements[2] == "6")
                     {
                         slots3[sub].sprite = icons[6];
                     }
-                    else if (singleRowElements[2] == 7.ToString())
+                    else if (singleRowElements[2] == "7")
                     {
                         slots3[sub].sprite = icons[7];
                     }
-                    else if (singleRowElements[2] == 10.ToString())
+                    else if (singleRowElements[2] == "10")
                     {
                         slots3[sub].color = new Color(0f, 0f, 0f, 0f);
                     }
