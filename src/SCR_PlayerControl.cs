@@ -183,8 +183,8 @@ public class SCR_PlayerControl : MonoBehaviour
     {
         get
         {
-            MD5 CreateMd5ForUnity3D = MD5.Create();
-            string result = Hash.MD5HASH.GetMd5Hash(CreateMd5ForUnity3D, _mdhash);
+            MD5 md5 = MD5.Create();
+            string result = Hash.MD5HASH.GetMd5Hash(md5, _mdhash);
             return result;
         }
         set
@@ -255,10 +255,10 @@ public class SCR_PlayerControl : MonoBehaviour
         }
         MainMenuPlayerCntrl();
 
-        FindSpanwerSCRs();
+        FindSpawnerSCRs();
     }
 
-    private void FindSpanwerSCRs()
+    private void FindSpawnerSCRs()
     {
         if (isDummy == false)
         {
